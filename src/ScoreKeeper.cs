@@ -1,0 +1,75 @@
+using UnityEngine;
+
+public class ScoreKeeper : MonoBehaviour {
+		
+public int ScoreGot;
+	public int currentLevel;
+	public bool Ended ;
+	public GUIText targetGuiScore;
+	public int Health = 3;
+	public Texture HBoxes;
+	
+	public bool GuiRetry = false;
+public void Start () {
+	targetGuiScore.text = "0";
+		
+	// Reads "currentLevel" with a lower case c, which is a different key from the "Currentlevel"
+	// written elsewhere.
+	currentLevel = PlayerPrefs.GetInt("currentLevel");
+}
+
+
+/// <summary>
+/// Called by SendMessage("Score"), so the name must match.
+/// </summary>
+public void Score() {
+        print ("Score");
+        ScoreGot = ScoreGot + 1;
+}
+public void Goal() {
+    Ended = true;
+   
+}
+public void TakeHit() {
+	Health = Health - 1;
+	    }
+	    
+	    
+	    
+void OnGUI (){
+
+}
+
+
+public void Update () {
+		
+	bool yes = true;
+		targetGuiScore.text = ScoreGot.ToString();
+		
+		// These verdicts print every frame while Ended stays true; a score above 3 prints none.
+		if (Ended == yes && ScoreGot == 3){
+			print ("Well done Fullmarkes");
+			
+		}
+		
+		if (Ended == yes && ScoreGot == 2){
+			print ("Almost");
+			
+		}
+		if (Ended == yes && ScoreGot == 1){
+			print ("Try Again");
+			
+		}
+		
+		if (Ended == yes && ScoreGot == 0){
+			print ("Better Luck Next Time");
+			
+		}
+		
+		// ScoreGot is only ever incremented here, so this branch needs an outside change to run.
+		if (ScoreGot <= -1){
+			print ("U R DEED");
+
+		}
+	}
+}

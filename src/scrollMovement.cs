@@ -1,0 +1,125 @@
+using UnityEngine;
+using System.Collections;
+
+public class scrollMovement : MonoBehaviour {
+	
+	public float curentPosition;
+	
+	
+	public bool overworld;
+	public float tmpPosition;
+	public bool held;
+	public float lastMouse = -1;
+	public bool dead;
+	public bool stopped;
+	public float stopNum = 1;
+	public int movespeed = 10;
+	
+	public int CurrentLevel;
+	
+	void Start () {
+		
+		
+		bool yes = true;
+		if (overworld == yes){
+			
+		
+			
+		// Saved level sets the map x position; any level number other than 0 to 4 leaves the map
+		// where the scene placed it.
+		CurrentLevel = PlayerPrefs.GetInt("Currentlevel");
+		
+		if (CurrentLevel == 1){
+			int jack = -220;
+			
+			transform.position = new Vector3(jack,transform.position.y,transform.position.z);
+			
+		}
+		if (CurrentLevel == 2){
+			int jill = -450;
+			
+			transform.position = new Vector3(jill,transform.position.y,transform.position.z);
+			
+		}
+		if (CurrentLevel == 3){
+			int tom = -620;
+			
+			transform.position = new Vector3(tom,transform.position.y,transform.position.z);
+			
+		}
+		if (CurrentLevel == 4){
+			int kate = -775;
+			
+			transform.position = new Vector3(kate,transform.position.y,transform.position.z);
+			
+		}
+		
+		
+		if (CurrentLevel == 0){
+			int nothing = 0;
+			
+			transform.position = new Vector3(nothing,transform.position.y,transform.position.z);
+			
+		}
+		
+		
+		}
+	
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		bool yes = true;
+		if (dead == false) {
+	
+	
+				// lastMouse is seeded on press so the first held frame moves by 0.
+				if (Input.GetMouseButtonDown(0)){
+					held = true;
+				
+				lastMouse = Input.mousePosition.x;
+				
+			}
+			if (Input.GetMouseButtonUp(0)){
+				held = false;
+				lastMouse = -1;
+			}
+				
+			
+				
+				if (held == yes){
+				 var tempMouse = Input.mousePosition;
+				 var newPosition = tempMouse.x - lastMouse;
+				 // Screen pixels are divided by 2.5 into world units, e.g. a 25 px drag moves the
+				 // map 10 units.
+				 var moveTo = transform.position.x + (newPosition / 2.5f);
+				 transform.position = new Vector3 (moveTo, transform.position.y, transform.position.z);
+				lastMouse = tempMouse.x;
+				 }
+				
+			
+		
+		} 
+		}
+		
+	
+	
+	 
+	/// <summary>
+	/// Sets stopped for stopNum seconds; Update never reads it.
+	/// </summary>
+	IEnumerator Stop()
+	{
+		stopped = true;
+		yield return(new WaitForSeconds (stopNum));
+		stopped = false;
+	}
+	/// <summary>
+	/// Called by the boss on a fail or a kill, and it freezes dragging.
+	/// </summary>
+	public void Die(){
+		dead = true;
+	}
+	
+}
