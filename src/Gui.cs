@@ -53,7 +53,7 @@ void OnGUI() {
      GUI.BeginGroup(new Rect (Screen.width / 2 - 100, Screen.height / 2 - 90, 200, 200));
   	GUI.Box (new Rect (0,0,200,190),  bgMenu, customGuiStyle );
 	if (GUI.Button (new Rect (35,20, 128, 32), btnMenue,customGuiStyle)) {
-		
+			Application.LoadLevel (1);
 	}
 	if (GUI.Button (new Rect (35, 60, 128, 32), btnReplay,customGuiStyle)){
 			Application.LoadLevel (Application.loadedLevel);
@@ -77,7 +77,7 @@ void OnGUI() {
      GUI.BeginGroup(new Rect (Screen.width / 2 - 100, Screen.height / 2 - 50, 200, 200));
   	GUI.Box (new Rect (0,0,200,120),  bgMenu, customGuiStyle );
 	if (GUI.Button (new Rect (35,20, 128, 32), btnMenue,customGuiStyle)) {
-		
+			Application.LoadLevel (1);
 	}
 	if (GUI.Button (new Rect (35, 60, 128, 32), btnReplay,customGuiStyle)){
 			Application.LoadLevel (Application.loadedLevel);

@@ -13,9 +13,7 @@ public int ScoreGot;
 public void Start () {
 	targetGuiScore.text = "0";
 		
-	// Reads "currentLevel" with a lower case c, which is a different key from the "Currentlevel"
-	// written elsewhere.
-	currentLevel = PlayerPrefs.GetInt("currentLevel");
+	currentLevel = PlayerPrefs.GetInt("Currentlevel");
 }
 
 

@@ -71,7 +71,7 @@ public class scrollMovement : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		bool yes = true;
-		if (dead == false) {
+		if (dead == false && stopped == false) {
 	
 	
 				// lastMouse is seeded on press so the first held frame moves by 0.
@@ -107,7 +107,7 @@ public class scrollMovement : MonoBehaviour {
 	
 	 
 	/// <summary>
-	/// Sets stopped for stopNum seconds; Update never reads it.
+	/// Sets stopped for stopNum seconds; Update leaves the level where it is meanwhile.
 	/// </summary>
 	IEnumerator Stop()
 	{
