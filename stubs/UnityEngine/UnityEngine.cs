@@ -248,6 +248,7 @@ public static class Engine {
 		foreach (MonoBehaviour b in Behaviours()) Call(b, "Update");
 		foreach (MonoBehaviour b in Behaviours()) Call(b, "FixedUpdate");
 		Collide();
+		// A thousandth of a second absorbs the float rounding of the clock.
 		foreach (Routine r in routines.ToList().Where(r => frame > r.frame && Time.time >= r.due - 0.001f)) Step(r);
 		GUI.drawn.Clear();
 		foreach (MonoBehaviour b in Behaviours()) Call(b, "OnGUI");
