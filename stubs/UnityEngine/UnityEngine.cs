@@ -314,16 +314,20 @@ public static class Engine {
 	}
 
 	// A box is the position plus or minus |localScale| / 2.
-	static bool Overlap(Transform a, Transform b) =>
-		Math.Abs(a.position.x - b.position.x) < (Math.Abs(a.localScale.x) + Math.Abs(b.localScale.x)) / 2
-		&& Math.Abs(a.position.y - b.position.y) < (Math.Abs(a.localScale.y) + Math.Abs(b.localScale.y)) / 2
-		&& Math.Abs(a.position.z - b.position.z) < (Math.Abs(a.localScale.z) + Math.Abs(b.localScale.z)) / 2;
+	static bool Overlap(Transform a, Transform b) {
+		Vector3 p = a.position, q = b.position, s = a.localScale, t = b.localScale;
+		return Within(p.x, q.x, Math.Abs(s.x) + Math.Abs(t.x)) && Within(p.y, q.y, Math.Abs(s.y) + Math.Abs(t.y))
+			&& Within(p.z, q.z, Math.Abs(s.z) + Math.Abs(t.z));
+	}
 
 	internal static bool Under(GameObject o, Vector3 point, float maxDistance) {
 		Vector3 p = o.transform.position, s = o.transform.localScale;
-		return Math.Abs(p.x - point.x) < Math.Abs(s.x) / 2 && Math.Abs(p.y - point.y) < Math.Abs(s.y) / 2
+		return Within(p.x, point.x, Math.Abs(s.x)) && Within(p.y, point.y, Math.Abs(s.y))
 			&& p.z + Math.Abs(s.z) / 2 > point.z && p.z - Math.Abs(s.z) / 2 - point.z <= maxDistance;
 	}
+
+	// True when a and b are closer than half of span.
+	static bool Within(float a, float b, float span) => Math.Abs(a - b) < span / 2;
 }
 
 }
