@@ -21,6 +21,7 @@ public class JobTests {
 
 	static void Drag(float from, float to) {
 		Program.Mouse(from, 300, true, false);
+		Program.Mouse((from + to) / 2, 300, false, false);
 		Program.Mouse(to, 300, false, false);
 		Program.Mouse(to, 300, false, true);
 	}
@@ -354,6 +355,7 @@ public class JobTests {
 		ScoreKeeper keeper = ui.AddComponent<ScoreKeeper>();
 		keeper.targetGuiScore = ui.AddComponent<GUIText>();
 		Add<Collect>("collectible", 0, 0);
+		Make("rock", 0, -5);
 		Make("BallColider", 0, 5);
 		Frames(2);
 		Assert.Equal(2, keeper.currentLevel);
@@ -382,13 +384,13 @@ public class JobTests {
 
 	[Fact]
 	public void OneFingerOverAColliderPansTheTargetWithinItsLimits() {
-		GameObject ball = Make("BallColider", 0, 0);
+		GameObject ball = Make("BallColider", 2, 1);
 		moveTouchfromnet pan = Add<moveTouchfromnet>("table", 0, 0, 400);
 		pan.targetItem = ball;
 		pan.horizontalLimit = 10;
 		Touch(Finger(500, 300, 600, -120));
-		Assert.Equal(5, ball.transform.position.x, 3);
-		Assert.Equal(-1, ball.transform.position.y, 3);
+		Assert.Equal(7, ball.transform.position.x, 3);
+		Assert.Equal(0, ball.transform.position.y, 3);
 		Touch(Finger(500, 300, 1200, -600));
 		Assert.Equal(10, ball.transform.position.x);
 		Assert.Equal(-2.5f, ball.transform.position.y);
