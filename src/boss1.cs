@@ -114,8 +114,7 @@ if (theCollision.gameObject.name == "player")
  
  } else {
 		
-		// The health 0 check comes before the decrement, so health 3 takes four stunned hits to
-		// kill, and health ends at -1.
+		health = health - 1;
 		if (health == 0) {
 			
 	stuned = true;	
@@ -127,7 +126,6 @@ if (theCollision.gameObject.name == "player")
 			
 	} 
 	
-		health = health - 1;
 		renderer.material.mainTexture = Squish1;
 	
 		yield return(new WaitForSeconds(1));

@@ -81,7 +81,7 @@ public class spriteAnimate : MonoBehaviour {
 	
 	/// <summary>
 	/// A Jump message while already rising sets Down, so a second pad hit cancels the jump after
-	/// 0.1 s.
+	/// 0.1 s; after EndLevel a Jump does nothing.
 	/// </summary>
 	IEnumerator Jump () {
 		bool yes = true;
@@ -90,7 +90,7 @@ public class spriteAnimate : MonoBehaviour {
 	audio.PlayOneShot(jumpUp);
 	  Down = false;
 	
-	  }else {
+	  }else if (End == false) {
 	  	yield return new WaitForSeconds(0.1f);
 	  	
 	  	Down = true;

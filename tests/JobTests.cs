@@ -287,7 +287,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void StunnedBossLosesHealthOnEachTouchAndDiesAfterZero() {
+	public void StunnedBossLosesHealthOnEachTouchAndDiesAtZero() {
 		scrollMovement level = Add<scrollMovement>("level", 500, 500);
 		Gui gui = Add<Gui>("GuiEmpty", -500, 500);
 		boss1 boss = Add<boss1>("boss1", 0, 0);
@@ -296,17 +296,17 @@ public class JobTests {
 		spriteAnimate hero = Add<spriteAnimate>("player", 0, 100);
 		hero.jumpSpeed = 0;
 		boss.gameObject.SendMessage("hit");
-		for (int touch = 1; touch <= 4; touch++) {
+		for (int touch = 1; touch <= 3; touch++) {
 			hero.transform.position = new Vector3(0, 5, 0);
 			Engine.Frame();
 			Assert.Same(boss.Squish1, boss.renderer.material.mainTexture);
-			Assert.Equal(touch == 4, boss.dead);
+			Assert.Equal(touch == 3, boss.dead);
 			hero.transform.position = new Vector3(0, 100, 0);
 			Frames(60);
-			if (touch < 4) Assert.Same(boss.Hit, boss.renderer.material.mainTexture);
+			if (touch < 3) Assert.Same(boss.Hit, boss.renderer.material.mainTexture);
 		}
 		Engine.Frame();
-		Assert.Equal(-1, boss.health);
+		Assert.Equal(0, boss.health);
 		Assert.Same(boss.Squish1, boss.renderer.material.mainTexture);
 		Assert.True(hero.End);
 		Assert.True(level.dead);
