@@ -62,17 +62,14 @@ public class boss1 : MonoBehaviour {
 					}
 					if (left == yes) {
 						transform.position = new Vector3 (transform.position.x - Speed, transform.position.y, transform.position.z);
-						float com = -1;
 						// A negative x scale mirrors the sprite to face left.
-						transform.localScale = new Vector3 (com, transform.localScale.y, transform.localScale.z);
+						transform.localScale = new Vector3 (-1, transform.localScale.y, transform.localScale.z);
 					
 					} else {
 						
 						transform.position = new Vector3 (transform.position.x + Speed, transform.position.y, transform.position.z);
 						
-						int com2 = 1;
-						
-						transform.localScale = new Vector3 (com2, transform.localScale.y, transform.localScale.z);
+						transform.localScale = new Vector3 (1, transform.localScale.y, transform.localScale.z);
 					
 					}
 					

@@ -48,8 +48,7 @@ public class moveTouchfromnet : MonoBehaviour {
 				                   // X and Y are written in two steps; the second keeps the x set
 				                   // by the first.
 				                   targetItem.transform.position = new Vector3(  scrollDistanceX , targetItem.transform.position.y, targetItem.transform.position.z);
-				                   float t = scrollDistanceY;
-				                  targetItem.transform.position = new Vector3( targetItem.transform.position.x , t, targetItem.transform.position.z);
+				                  targetItem.transform.position = new Vector3( targetItem.transform.position.x , scrollDistanceY, targetItem.transform.position.z);
 				              }
 				}
 	}

@@ -30,35 +30,25 @@ public class scrollMovement : MonoBehaviour {
 		CurrentLevel = PlayerPrefs.GetInt("Currentlevel");
 		
 		if (CurrentLevel == 1){
-			int jack = -220;
-			
-			transform.position = new Vector3(jack,transform.position.y,transform.position.z);
+			transform.position = new Vector3(-220,transform.position.y,transform.position.z);
 			
 		}
 		if (CurrentLevel == 2){
-			int jill = -450;
-			
-			transform.position = new Vector3(jill,transform.position.y,transform.position.z);
+			transform.position = new Vector3(-450,transform.position.y,transform.position.z);
 			
 		}
 		if (CurrentLevel == 3){
-			int tom = -620;
-			
-			transform.position = new Vector3(tom,transform.position.y,transform.position.z);
+			transform.position = new Vector3(-620,transform.position.y,transform.position.z);
 			
 		}
 		if (CurrentLevel == 4){
-			int kate = -775;
-			
-			transform.position = new Vector3(kate,transform.position.y,transform.position.z);
+			transform.position = new Vector3(-775,transform.position.y,transform.position.z);
 			
 		}
 		
 		
 		if (CurrentLevel == 0){
-			int nothing = 0;
-			
-			transform.position = new Vector3(nothing,transform.position.y,transform.position.z);
+			transform.position = new Vector3(0,transform.position.y,transform.position.z);
 			
 		}
 		
