@@ -47,9 +47,8 @@ void Start() {
 }
 
 void OnGUI() {
-	bool check = true;
 	// The end menu and the retry menu are separate groups, and both draw if both flags are set.
-	if (EndLevel == check){
+	if (EndLevel == true){
      GUI.BeginGroup(new Rect (Screen.width / 2 - 100, Screen.height / 2 - 90, 200, 200));
   	GUI.Box (new Rect (0,0,200,190),  bgMenu, customGuiStyle );
 	if (GUI.Button (new Rect (35,20, 128, 32), btnMenue,customGuiStyle)) {
@@ -73,7 +72,7 @@ void OnGUI() {
 			}
 	}
 	
-	if (RetryMenu == check){
+	if (RetryMenu == true){
      GUI.BeginGroup(new Rect (Screen.width / 2 - 100, Screen.height / 2 - 50, 200, 200));
   	GUI.Box (new Rect (0,0,200,120),  bgMenu, customGuiStyle );
 	if (GUI.Button (new Rect (35,20, 128, 32), btnMenue,customGuiStyle)) {

@@ -41,25 +41,24 @@ void OnGUI (){
 
 public void Update () {
 		
-	bool yes = true;
 		targetGuiScore.text = ScoreGot.ToString();
 		
 		// These verdicts print every frame while Ended stays true; a score above 3 prints none.
-		if (Ended == yes && ScoreGot == 3){
+		if (Ended == true && ScoreGot == 3){
 			print ("Well done Fullmarkes");
 			
 		}
 		
-		if (Ended == yes && ScoreGot == 2){
+		if (Ended == true && ScoreGot == 2){
 			print ("Almost");
 			
 		}
-		if (Ended == yes && ScoreGot == 1){
+		if (Ended == true && ScoreGot == 1){
 			print ("Try Again");
 			
 		}
 		
-		if (Ended == yes && ScoreGot == 0){
+		if (Ended == true && ScoreGot == 0){
 			print ("Better Luck Next Time");
 			
 		}

@@ -26,7 +26,6 @@ public class boss1 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	bool yes = true;
 	
 	
 	/* Scrolling Texture */
@@ -52,7 +51,7 @@ public class boss1 : MonoBehaviour {
 					// its pace depends on frame rate.
 					if (transform.position.x >= 120) {
 						
-						left = yes;
+						left = true;
 						
 					} else if (transform.position.x <= -120) {
 						
@@ -60,7 +59,7 @@ public class boss1 : MonoBehaviour {
 						left = false;
 						
 					}
-					if (left == yes) {
+					if (left == true) {
 						transform.position = new Vector3 (transform.position.x - Speed, transform.position.y, transform.position.z);
 						// A negative x scale mirrors the sprite to face left.
 						transform.localScale = new Vector3 (-1, transform.localScale.y, transform.localScale.z);
@@ -76,9 +75,9 @@ public class boss1 : MonoBehaviour {
 					
 		}
 		// Once dead, stuned is forced true, so the patrol never resumes.
-		if (dead == yes) {
+		if (dead == true) {
 			renderer.material.mainTexture = Squish1;
-			stuned = yes;
+			stuned = true;
 			
 		}
 
@@ -139,7 +138,6 @@ if (theCollision.gameObject.name == "player")
 	/// direction.
 	/// </summary>
 	IEnumerator hit(){
-		bool yes = true;
 		if(dead == false){	
 		print("leach hit");
 		stuned = true;
@@ -148,7 +146,7 @@ if (theCollision.gameObject.name == "player")
 		renderer.material.mainTexture = Hat;
 		stuned = false;
 		
-		if (left == yes){
+		if (left == true){
 		left = false;
 	} else {
 		left = true;

@@ -20,8 +20,7 @@ public class scrollMovement : MonoBehaviour {
 	void Start () {
 		
 		
-		bool yes = true;
-		if (overworld == yes){
+		if (overworld == true){
 			
 		
 			
@@ -60,7 +59,6 @@ public class scrollMovement : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		bool yes = true;
 		if (dead == false && stopped == false) {
 	
 	
@@ -78,7 +76,7 @@ public class scrollMovement : MonoBehaviour {
 				
 			
 				
-				if (held == yes){
+				if (held == true){
 				 var tempMouse = Input.mousePosition;
 				 var newPosition = tempMouse.x - lastMouse;
 				 // Screen pixels are divided by 2.5 into world units, e.g. a 25 px drag moves the

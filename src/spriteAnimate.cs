@@ -84,8 +84,7 @@ public class spriteAnimate : MonoBehaviour {
 	/// 0.1 s; after EndLevel a Jump does nothing.
 	/// </summary>
 	IEnumerator Jump () {
-		bool yes = true;
-	if (Down == yes && End == false){
+	if (Down == true && End == false){
 	yield return new WaitForSeconds(0.1f);
 	audio.PlayOneShot(jumpUp);
 	  Down = false;
