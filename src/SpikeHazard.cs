@@ -20,8 +20,4 @@ public class SpikeHazard : MonoBehaviour
             GameObject.Find("boss1").SendMessage("hit");
         }
     }
-
-    public SpikeHazard()
-    {
-    }
 }
