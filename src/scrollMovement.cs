@@ -78,10 +78,10 @@ public class scrollMovement : MonoBehaviour {
 				
 				if (held == true){
 				 var tempMouse = Input.mousePosition;
-				 var newPosition = tempMouse.x - lastMouse;
+				 var mouseDelta = tempMouse.x - lastMouse;
 				 // Screen pixels are divided by 2.5 into world units, e.g. a 25 px drag moves the
 				 // map 10 units.
-				 var moveTo = transform.position.x + (newPosition / 2.5f);
+				 var moveTo = transform.position.x + (mouseDelta / 2.5f);
 				 transform.position = new Vector3 (moveTo, transform.position.y, transform.position.z);
 				lastMouse = tempMouse.x;
 				 }
